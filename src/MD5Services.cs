@@ -18,7 +18,7 @@ namespace NetMD5 {
             string md5key = "";
             // FileShare.Read lets other readers open the file while it is hashed, but refuses
             // writers.
-            FileStream fileStr = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+            using FileStream fileStr = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             byte[] data = md5service.ComputeHash(fileStr);
             int i;
             for (i = 0; (i < data.Length); i = (i + 1)) {
@@ -45,7 +45,7 @@ namespace NetMD5 {
         
         public string getMD5sum(string filePath) {
             string md5 = "";
-            FileStream fileStr = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+            using FileStream fileStr = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             byte[] data = md5service.ComputeHash(fileStr);
             int i;
             for (i = 0; (i < data.Length); i = (i + 1)) {

@@ -42,6 +42,8 @@ namespace NetMD5 {
             string path = this.tempFile(new byte[0]);
             Assert.Equal("d41d8cd98f00b204e9800998ecf8427e", this.run("-f", path).Trim());
             Assert.Equal("d41d8cd98f00b204e9800998ecf8427e", new MD5Services().getMD5sum(path));
+            // Both calls must have closed the file: an exclusive open fails while a handle stays.
+            new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
         
         [Fact]
