@@ -31,10 +31,10 @@ namespace NetMD5 {
         
         public string encodeString(string strToEncrypt) {
             string md5key = "";
-            System.Text.UTF8Encoding ascii = new System.Text.UTF8Encoding();
+            System.Text.UTF8Encoding utf8 = new System.Text.UTF8Encoding();
             // The text is hashed as its UTF-8 bytes, so it matches the digest of a file holding
             // that same UTF-8 content.
-            byte[] data = ascii.GetBytes(strToEncrypt);
+            byte[] data = utf8.GetBytes(strToEncrypt);
             byte[] hash = md5service.ComputeHash(data);
             int i;
             for (i = 0; (i < hash.Length); i = (i + 1)) {
