@@ -28,9 +28,8 @@ namespace NetMD5 {
         public void check(string[] args) {
             // With fewer than two arguments, only a lone "-?" shows the help; anything else is
             // reported as missing arguments.
-            if ((args.Length < 2)) {
-                if ((((args.Length == 1) 
-                            && args[0].Equals(OP_HELP)) == true)) {
+            if (args.Length < 2) {
+                if (args.Length == 1 && args[0].Equals(OP_HELP)) {
                     this.printHelp();
                 }
                 else {
@@ -41,17 +40,17 @@ namespace NetMD5 {
                 // Only the first two arguments are read; any further ones are ignored.
                 this.op = args[0];
                 this.src = args[1];
-                if ((this.op.Equals(OP_FILE) == true)) {
+                if (this.op.Equals(OP_FILE)) {
                     // The path is checked before hashing so that a missing file gives a message
                     // rather than an exception from opening it.
-                    if ((File.Exists(this.src) == true)) {
+                    if (File.Exists(this.src)) {
                         this.md5key = this.md5services.encodeFile(this.src);
                     }
                     else {
                         this.printError("Invalid file name!");
                     }
                 }
-                else if ((this.op.Equals(OP_TEXT) == true)) {
+                else if (this.op.Equals(OP_TEXT)) {
                     this.md5key = this.md5services.encodeString(this.src);
                 }
                 else {
