@@ -56,11 +56,8 @@ namespace NetMD5 {
             return md5;
         }
         
-        private string toHex(decimal dec) {
-            string hex = "";
-            uint ui = Convert.ToUInt32(dec);
-            hex = String.Format("{0:x2}", ui);
-            return hex;
+        private string toHex(byte value) {
+            return String.Format("{0:x2}", value);
         }
     }
 }
